@@ -29,12 +29,13 @@ public class GameOver : MonoBehaviour
         
         AdsController.instance.ShowIntertestial();
         Time.timeScale = 1;
-        // Runs on every load of this scene, so the last "Earning" is added to the total again each
-        // time the scene is entered.
+        // Every ending writes its own "Earning" before loading this scene, so each result is added
+        // to the total once.
         totalEarning = PlayerPrefs.GetInt("TotalEarning") + PlayerPrefs.GetInt("Earning");
         PlayerPrefs.SetInt("TotalEarning", totalEarning);
         timeTxt.transform.GetComponent<Text>().text = " " + PlayerPrefs.GetInt("Time") + " Sec";
         earningTxt.transform.GetComponent<Text>().text = " $ " + PlayerPrefs.GetInt("Earning") + "";
+        totalEarningTxt.transform.GetComponent<Text>().text = " $ " + totalEarning + "";
         if (PlayerPrefs.GetString("GameOver") == "TimeUp")
         {
             playCrashSound();
@@ -59,7 +60,7 @@ public class GameOver : MonoBehaviour
             if (PlayerPrefs.GetInt("Level") % 3 ==0 && PlayerPrefs.GetInt("RateUs") == 0)
             {
                 dialog.SetActive(true);
-                PlayerPrefs.SetInt("Rateus", 1);
+                PlayerPrefs.SetInt("RateUs", 1);
             }
             levelComplete.SetActive(true);
         }
@@ -107,8 +108,8 @@ public class GameOver : MonoBehaviour
     public void Next()
     {
         AdsController.instance.ShowIntertestial();
-        // Next stops advancing after level 10, so from 10 onward the button only shows an ad.
-        if (PlayerPrefs.GetInt("Level") < 10)
+        // Next stops advancing at the last level, 20, where the button only shows an ad.
+        if (PlayerPrefs.GetInt("Level") < 20)
         {
             loading.SetActive(true);
             PlayerPrefs.SetInt("Level", PlayerPrefs.GetInt("Level") + 1);

@@ -193,6 +193,8 @@ public class HudCameraScript : MonoBehaviour
     {
         Time.timeScale = 1;
         // Game Over reads this string to show the skip dialog and unlock the next level.
+        PlayerPrefs.SetInt("Earning", 0);
+        PlayerPrefs.SetInt("Time", 0);
         PlayerPrefs.SetString("GameOver", "LevelSkipped");
         Application.LoadLevel("Game Over");
     }
