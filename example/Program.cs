@@ -20,7 +20,7 @@ public static class Program
             {
                 Run(line);
             }
-            catch (Exception e) when (e is FormatException || e is ArgumentException)
+            catch (Exception e)
             {
                 Console.WriteLine("can't read " + line + ": " + e.Message);
             }
