@@ -65,13 +65,16 @@ public class GameOver : MonoBehaviour
             levelComplete.SetActive(true);
         }
 
-        // A skip unlocks one more level without checking which level was skipped; levels 20 and up
-        // show nothing.
+        // A skip unlocks one more level only when the skipped level is the newest unlocked one, as a
+        // completion does; levels 20 and up show nothing.
         if(PlayerPrefs.GetString("GameOver") == "LevelSkipped" &&
             PlayerPrefs.GetInt("Level") <20)
         {
             skippedLevelText.text = "You Have Skip Level No " + PlayerPrefs.GetInt("Level");
-            PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+            if (PlayerPrefs.GetInt("UnlockedLevel") == PlayerPrefs.GetInt("Level"))
+            {
+                PlayerPrefs.SetInt("UnlockedLevel", PlayerPrefs.GetInt("UnlockedLevel") + 1);
+            }
             levelSkippedDialog.SetActive(true);
         }
     }

@@ -99,9 +99,9 @@ public class LevelSelection : MonoBehaviour
 
     void unlockLevels(int num)
     {
-        // Hides the lock overlay on the first num buttons; if num is larger than the button count,
-        // indexing throws.
-        for (int i = 0; i < num; i++)
+        // Hides the lock overlay on the first num buttons; the stored count can pass the button count
+        // (the unlock button, completing the last level), so it stops at the last button.
+        for (int i = 0; i < num && i < levelButton.Length; i++)
         {
             levelButton[i].transform.GetChild(0).GetComponent<Image>().color = (Color32)new Color32(255, 255, 255, 0);
         }

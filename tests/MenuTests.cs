@@ -100,6 +100,9 @@ public class MenuTests : Play
         Run("LevelSelection.LoadLevel Level12", "LevelSelection.unlocklevelbutton");
         Assert.Equal(12, PlayerPrefs.GetInt("Level"));
         Assert.Equal(0, LockAlpha(2));
+        // Presses past the last level open them all and leave the picker working.
+        Run(Enumerable.Repeat("LevelSelection.unlocklevelbutton", 20).ToArray());
+        Assert.Equal(0, LockAlpha(20));
 
         // Back to vehicle selection, then in again: the locks come from the stored UnlockedLevel.
         Run("LevelSelection.BackButton", "wait 1");
@@ -109,5 +112,6 @@ public class MenuTests : Play
         Run("touch Level2");
         Assert.Equal(2, PlayerPrefs.GetInt("Level"));
         Assert.Equal("Level1", Player.scene);
+        Assert.DoesNotContain("Exception", Printed());
     }
 }
