@@ -103,7 +103,7 @@ public class LevelSelection : MonoBehaviour
         // (the unlock button, completing the last level), so it stops at the last button.
         for (int i = 0; i < num && i < levelButton.Length; i++)
         {
-            levelButton[i].transform.GetChild(0).GetComponent<Image>().color = (Color32)new Color32(255, 255, 255, 0);
+            levelButton[i].transform.GetChild(0).GetComponent<Image>().color = new Color32(255, 255, 255, 0);
         }
     }
 

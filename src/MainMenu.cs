@@ -25,7 +25,7 @@ public class MainMenu : MonoBehaviour
         AdsController.instance.ShowIntertestial();
         mainCamera = Camera.main;
         // Keeps the screen awake during menus with no touch input.
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     void Update()

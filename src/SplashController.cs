@@ -4,7 +4,7 @@ public class SplashController : MonoBehaviour
 {
     void Start()
     {
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // Holds the splash for 3.5 seconds before loading the menu.
         Invoke("LoadSplash", 3.5f);
     }
