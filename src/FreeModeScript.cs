@@ -48,7 +48,7 @@ public class FreeModeScript : MonoBehaviour
         // Used as a zero-based index into both the spawn list and the parking list, so both
         // parents need more children than this value.
         levelpref = EnvironmentSelectionScript.freeModeLevelNumber;
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // The "Vehicle" pref is one-based; a stored 0 gives index -1 and throws.
         Loader = LoaderList[PlayerPrefs.GetInt("Vehicle") - 1];
         Loader.SetActive(true);

@@ -110,7 +110,7 @@ public class HudCameraScript : MonoBehaviour
         // Level is one-based here, unlike free mode, so spawn and parking lists are indexed with j
         // - 1.
         levelpref = PlayerPrefs.GetInt("Level");
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Loader = LoaderList[PlayerPrefs.GetInt("Vehicle") - 1];
         rcc = Loader.GetComponent<RCC_CarControllerV3>();
         rb = Loader.GetComponent<Rigidbody>();
