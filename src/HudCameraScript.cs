@@ -107,8 +107,8 @@ public class HudCameraScript : MonoBehaviour
     }
     void Start()
     {
-        // Level is one-based here, unlike free mode, so spawn and parking lists are indexed with j
-        // - 1.
+        // Level is one-based here, unlike free mode, so spawn and parking lists are indexed with
+        // levelpref - 1.
         levelpref = PlayerPrefs.GetInt("Level");
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Loader = LoaderList[PlayerPrefs.GetInt("Vehicle") - 1];
@@ -126,9 +126,8 @@ public class HudCameraScript : MonoBehaviour
         }
 
 
-        int j = PlayerPrefs.GetInt("Level");
-        Loader.transform.position = Loaderspawnpoints[j - 1].transform.position;
-        Loader.transform.rotation = Loaderspawnpoints[j - 1].transform.rotation;
+        Loader.transform.position = Loaderspawnpoints[levelpref - 1].transform.position;
+        Loader.transform.rotation = Loaderspawnpoints[levelpref - 1].transform.rotation;
 
         for (int i = 0; i < parkingPoints.Count; i++)
         {
@@ -136,7 +135,7 @@ public class HudCameraScript : MonoBehaviour
         }
         // Only the current level's parking point stays active; reaching it is expected to set
         // endPosition.
-        parkingPoints[j - 1].SetActive(true);
+        parkingPoints[levelpref - 1].SetActive(true);
 
 
         setLevelValues();
