@@ -117,20 +117,20 @@ public class LevelSelection : MonoBehaviour
     {
         playClickSound();
         setLevelDefault();
-        string m;
+        string levelDigits;
         if (levelName.Length > 6)
         {
             // Names longer than 6 characters give two digits ("Level12" gives 12); shorter names
             // give one digit ("Level5" gives 5).
-            m = string.Empty + levelName[levelName.Length - 2] + levelName[levelName.Length - 1];
+            levelDigits = string.Empty + levelName[levelName.Length - 2] + levelName[levelName.Length - 1];
         }
         else
         {
-            m = string.Empty + levelName[levelName.Length - 1];
+            levelDigits = string.Empty + levelName[levelName.Length - 1];
         }
 
         // int.Parse throws if those last characters are not digits.
-        levelNum = int.Parse(m);
+        levelNum = int.Parse(levelDigits);
         PlayerPrefs.SetInt("Level", levelNum);
         if (unlockLevelNum >= levelNum)
         {
