@@ -34,8 +34,8 @@ public class GameOver : MonoBehaviour
         totalEarning = PlayerPrefs.GetInt("TotalEarning") + PlayerPrefs.GetInt("Earning");
         PlayerPrefs.SetInt("TotalEarning", totalEarning);
         timeTxt.transform.GetComponent<Text>().text = " " + PlayerPrefs.GetInt("Time") + " Sec";
-        earningTxt.transform.GetComponent<Text>().text = " $ " + PlayerPrefs.GetInt("Earning") + "";
-        totalEarningTxt.transform.GetComponent<Text>().text = " $ " + totalEarning + "";
+        earningTxt.transform.GetComponent<Text>().text = " $ " + PlayerPrefs.GetInt("Earning");
+        totalEarningTxt.transform.GetComponent<Text>().text = " $ " + totalEarning;
         if (PlayerPrefs.GetString("GameOver") == "TimeUp")
         {
             playCrashSound();
